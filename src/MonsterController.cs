@@ -25,8 +25,6 @@ public class MonsterController : MonoBehaviour
     void Update()
     {
         // A l'aide de la souris gérer l'envoie pour le monstre
-        waypointValue = Mathf.Clamp(waypointValue, 0, 2);
-
         // Releasing the left button moves one waypoint up the list and the right button one down.
         // The monster starts at index 1.
         if (Input.GetMouseButtonUp(0))
@@ -40,6 +38,7 @@ public class MonsterController : MonoBehaviour
             waypointValue -= 1;
             soundController.PlaySound(soundController.swipe);
         }
+        waypointValue = Mathf.Clamp(waypointValue, 0, 2);
 
         // The monster moves along x at a constant speed. Its y snaps to the chosen waypoint.
         transform.position = new Vector3(transform.position.x+speed*Time.deltaTime, waypoints[waypointValue].position.y, 0);
