@@ -27,10 +27,7 @@ public static class Program
             switch (word[0])
             {
                 case "click":
-                    Input.Hold((int)Number(1), true);
-                    Engine.Frame();
-                    Input.Hold((int)Number(1), false);
-                    Engine.Frame();
+                    Click((int)Number(1));
                     break;
                 case "press" or "release":
                     Input.Hold((int)Number(1), word[0] == "press");
@@ -55,6 +52,15 @@ public static class Program
             if (scene != SceneManager.GetActiveScene().name) Engine.Frame();
             Show();
         }
+    }
+
+    /// <summary>Presses and releases a mouse button, a frame each.</summary>
+    public static void Click(int button)
+    {
+        Input.Hold(button, true);
+        Engine.Frame();
+        Input.Hold(button, false);
+        Engine.Frame();
     }
 
     /// <summary>The scene, its shown texts and images, then each shown box with where it is.</summary>

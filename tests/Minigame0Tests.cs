@@ -12,13 +12,13 @@ public class Minigame0Tests
     {
         Open("Minigame0");
         Engine.Frame();
-        Click(0);
+        Program.Click(0);
         Assert.Equal(3, Monster.transform.position.y);
-        Click(0);
+        Program.Click(0);
         Assert.Equal(3, Monster.transform.position.y);
-        Click(1);
-        Click(1);
-        Click(1);
+        Program.Click(1);
+        Program.Click(1);
+        Program.Click(1);
         Assert.Equal(-3, Monster.transform.position.y);
         Assert.Equal(5, Plays("swipe"));
     }

@@ -78,7 +78,7 @@ public class Minigame1Tests
         Input.Hold(0, false);
         Engine.Frame();
         Assert.False(hammer.GetBool("Frapper") || Zone.animator.GetBool("Frapper"));
-        Click(0);
+        Program.Click(0);
         Assert.Equal("Coups: 2", Object.FindObjectOfType<ClickerSystem>().countText.text);
     }
 }

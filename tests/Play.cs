@@ -24,12 +24,4 @@ static class Play
 
     /// <summary>How many of the sources now playing play this clip.</summary>
     public static int Plays(string clip) => SoundController.InstanceSound.GetComponentsInChildren<AudioSource>().Count(s => s.clip.name == clip);
-
-    public static void Click(int button)
-    {
-        Input.Hold(button, true);
-        Engine.Frame();
-        Input.Hold(button, false);
-        Engine.Frame();
-    }
 }
