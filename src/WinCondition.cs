@@ -40,7 +40,7 @@ public class WinCondition : MonoBehaviour
             Debug.Log("Le tofu est rentrer en collision");
             Debug.Log(count);
             // Each ball is eaten with a jaw snap. The one that makes count 3 also falls through to
-            // the win branch below in the same call.
+            // the win branch below in the same call. A ball that comes after the win scores nothing.
             if (count < 3)
             {
                 StartCoroutine(AnimationManger());
@@ -52,7 +52,7 @@ public class WinCondition : MonoBehaviour
                 count++;
                 Destroy(collision.gameObject);
             }
-            if (count == 3)
+            if (count == 3 && bank.onPlay)
             {
                 Debug.Log("Le score est égale à 3");
                 soundController.PlaySound(soundController.monsterEater);

@@ -9,6 +9,7 @@ public class ZoneAttackGestion : MonoBehaviour
     public int tofuForKill;
     public Text counter;
     private int tofuKillCount;
+    private bool won;
     private Bank bank;
     public GameObject sang;
 
@@ -35,10 +36,11 @@ public class ZoneAttackGestion : MonoBehaviour
         {
             animator.SetBool("Frapper", false);
         }
-        // The game is won once tofuForKill tofus are destroyed. The label reads, for example, "3 /
-        // 5".
-        if (tofuKillCount >= tofuForKill)
+        // The game is won once tofuForKill tofus are destroyed, and the win is given only once. The
+        // label reads, for example, "3 / 5".
+        if (tofuKillCount >= tofuForKill && !won)
         {
+            won = true;
             soundController.PlaySound(soundController.win);
             bank.win = true;
             bank.onPlay = false;
