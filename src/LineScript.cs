@@ -23,8 +23,6 @@ public class LineScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        var currentPoint = countPoint;
-        var currentLength = Points.Length;
     }
 
     private void OnTriggerEnter2D(Collider2D collision)

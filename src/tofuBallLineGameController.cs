@@ -9,7 +9,5 @@ public class tofuBallLineGameController : MonoBehaviour
     
     void Update()
     {
-        var currentPos = transform.position.y;
-        var destroy = yDestroy;
     }
 }
