@@ -18,7 +18,7 @@ public class SpawnManager : MonoBehaviour
         {
             spawnAlllowed = true;
             
-            SpawnAMonster();
+            SpawnATofu();
          
         }
         else
@@ -28,7 +28,7 @@ public class SpawnManager : MonoBehaviour
         }
     }
 
-    void SpawnAMonster()
+    void SpawnATofu()
     {
         // Enumerating a Transform visits its direct children: one tofu per child, placed around
         // this object and using the child's rotation.
