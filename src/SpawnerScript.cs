@@ -44,10 +44,10 @@ public class SpawnerScript : MonoBehaviour
     }
     void Update()
     {
-        SpawnObjectItchDistance(distance);
+        SpawnObjectEachDistance(distance);
     }
 
-    void SpawnObjectItchDistance(float dst)
+    void SpawnObjectEachDistance(float dst)
     {
         // count is the number of spawns so far, so the next obstacle appears after another dst of
         // monster travel: the first at 1·dst, then 2·dst.
